@@ -10,6 +10,9 @@ using Xunit;
 
 public class PluginTests
 {
+    // Opens the display before System.Drawing's brief connection, whose close would make Xvfb reset
+    static PluginTests() { Application.DoEvents(); }
+
     // The stand-in main window with the plug-in loaded, as the example joins them
     static MainWindow Start(params MeasurePoint[] points)
     {
