@@ -29,29 +29,29 @@ namespace RVD120RemoteControl
 
         private void OnPluginClick(int actionId, object sender)
         {
-            var selectedDeviceInfo = (MeasurePoint)sender;
+            var measurePoint = (MeasurePoint)sender;
             // Equipment is refreshed before the checks so that Device and its poll settings
             // reflect the server rather than possibly stale cached data.
-            selectedDeviceInfo.Refresh(MeasurePointInfoFlags.Equipment);
-            if (selectedDeviceInfo.Device == null)
+            measurePoint.Refresh(MeasurePointInfoFlags.Equipment);
+            if (measurePoint.Device == null)
             {
                 MessageBox.Show("У выбранной точки учёта не задано устройство. Выберите точку учёта с контроллером SIEMENS RVD120.", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
             // Model 172 is the only model accepted; any other model gets a warning and no panel is
             // opened.
-            if (selectedDeviceInfo.Device.Model.Id != 172)
+            if (measurePoint.Device.Model.Id != 172)
             {
                 MessageBox.Show("Устройство выбранной точки учета не поддерживается. Выберите точку учёта с контроллером SIEMENS RVD120/140.", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             else
             {
-                var mainForm = GetOpenedForm(selectedDeviceInfo.Device);
+                var mainForm = GetOpenedForm(measurePoint.Device);
                 if (mainForm == null)
                 {
                     RemoteConsoleFormParams pluginParams = new RemoteConsoleFormParams();
-                    pluginParams.Device = selectedDeviceInfo.Device;  // Устройство, для которого открывается форма управления
-                    pluginParams.PollConnections = selectedDeviceInfo.Device.PollSettings.Connections;  // Доступные подключения к устройству
+                    pluginParams.Device = measurePoint.Device;  // Устройство, для которого открывается форма управления
+                    pluginParams.PollConnections = measurePoint.Device.PollSettings.Connections;  // Доступные подключения к устройству
                     if (pluginParams.PollConnections == null || pluginParams.PollConnections.Length <= 0)
                     {
                         MessageBox.Show("Для устройства выбранной точки учета нет доступных подключений.", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Warning);
